@@ -1,0 +1,92 @@
+using System;
+using System.Drawing.Imaging;
+using System.Runtime.CompilerServices;
+
+namespace Sharplibsimplewebm
+{
+    public partial class SharpTest : IDisposable
+    {
+        private unsafe void DisposeImpl()
+        {
+            this.Stop();
+            Module1.wo((kmySound.WaveSound*)this.snd);
+            this.tex.Release();
+            this.tex = null;
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void Update(float deltaTime)
+        {
+            if (deltaTime > .5)
+            {
+                deltaTime = .5F;
+            }
+            this.elapsed += deltaTime;
+            while (true)
+            {
+                double newTime = Module1.wj(this.test);
+                if (newTime >= this.elapsed) break;
+                if (!UpdateImpl()) break;
+            }
+            GC.KeepAlive(this);
+        }
+
+        public unsafe void Stop()
+        {
+            if (playing)
+            {
+                Module1.wh(Module1.wl(), (uint)soundPlayId, 0.0F);
+                playing = false;
+                Module1.wg(this.test);
+                GC.KeepAlive(this);
+            }
+        }
+
+        public bool IsEndPlaying()
+        {
+            return !playing;
+        }
+
+        public unsafe void SetAudioVolume(float volume)
+        {
+            int instanceId = soundPlayId;
+            if (instanceId < 0) return;
+            Module1.wf(Module1.we(Module1.wl(), (uint)instanceId), volume, 0);
+            GC.KeepAlive(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeImpl();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        public SharpKmyGfx.Texture tex;
+
+        private unsafe Test* test;
+
+        private int lastWidth;
+
+        private int lastHeight;
+
+        private float elapsed;
+
+        private bool playing;
+
+        private int soundPlayId;
+
+        public unsafe kmySound.MovieSound* snd;
+
+        public int movieWidth;
+
+        public int movieHeight;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sharplibsimplewebm
+{
+    internal class StringConv
+    {
+        public StringConv()
+        {
+        }
+    }
+}
