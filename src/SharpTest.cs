@@ -1,11 +1,21 @@
 using System;
 using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace Sharplibsimplewebm
 {
     public partial class SharpTest : IDisposable
     {
+        public unsafe SharpTest(string path)
+        {
+            test = Module1.wk(path, out movieWidth, out movieHeight);
+            tex = new SharpKmyGfx.Texture { pixels = new byte[movieWidth * movieHeight * 4] };
+            snd = (kmySound.MovieSound*)NativeMemory.Alloc((nuint)sizeof(kmySound.MovieSound));
+            soundPlayId = (int)Module1.wc(Module1.wl(), (kmySound.WaveSound*)snd);
+            playing = true;
+        }
+
         private unsafe void DisposeImpl()
         {
             this.Stop();
@@ -29,6 +39,13 @@ namespace Sharplibsimplewebm
                 if (!UpdateImpl()) break;
             }
             GC.KeepAlive(this);
+        }
+
+        private unsafe bool UpdateImpl()
+        {
+            if (Module1.wi(test, tex.pixels)) return true;
+            Stop();
+            return false;
         }
 
         public unsafe void Stop()
