@@ -1,6 +1,4 @@
 using System;
-using System.Drawing.Imaging;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace Sharplibsimplewebm
