@@ -64,9 +64,8 @@ namespace Sharplibsimplewebm
 
         public unsafe void SetAudioVolume(float volume)
         {
-            int instanceId = soundPlayId;
-            if (instanceId < 0) return;
-            Module1.wf(Module1.we(Module1.wl(), (uint)instanceId), volume, 0);
+            if (soundPlayId < 0) return;
+            Module1.wf(Module1.we(Module1.wl(), (uint)soundPlayId), volume, 0);
             GC.KeepAlive(this);
         }
 
